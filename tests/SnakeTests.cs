@@ -1,6 +1,5 @@
 namespace InventorySystem.Items.Keycards.Snake
 {
-	using System.Collections.Generic;
 	using System.Linq;
 	using Mirror;
 	using UnityEngine;
